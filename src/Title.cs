@@ -16,6 +16,8 @@ public class Title : MonoBehaviour {
 		delayTime += Time.fixedDeltaTime;
 
 		if(Input.GetMouseButtonDown(0) || delayTime > 3){
+			// One fade only: Update stops, the coroutine runs on.
+			enabled = false;
 			StartCoroutine(End());
 		}
 	}

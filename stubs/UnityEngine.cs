@@ -184,6 +184,7 @@ namespace UnityEngine {
 
 	public class MonoBehaviour : Component {
 		bool started;
+		public bool enabled = true;
 		static List<(MonoBehaviour owner, IEnumerator routine, float due)> routines = new();
 
 		bool Live => GameObject.scene.Contains(gameObject);
@@ -197,7 +198,7 @@ namespace UnityEngine {
 
 		void Call(string method) => GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null);
 
-		// One engine frame: Start before the first Update, Update, then the coroutines due.
+		// One engine frame: Start before the first Update, Update while enabled, then the coroutines due.
 		public static void Frame(int count = 1) {
 			for(int i = 0; i < count; i ++){
 				MonoBehaviour[] live = FindObjectsOfType<MonoBehaviour>();
@@ -205,7 +206,7 @@ namespace UnityEngine {
 					b.started = true;
 					if(b.Live) b.Call("Start");
 				}
-				foreach(MonoBehaviour b in live.Where(b => b.Live)) b.Call("Update");
+				foreach(MonoBehaviour b in live.Where(b => b.Live && b.enabled)) b.Call("Update");
 				foreach(var r in routines.ToList()){
 					if(r.owner.Live && r.due > Time.time + 0.001f) continue;
 					routines.Remove(r);

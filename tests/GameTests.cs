@@ -35,10 +35,13 @@ public class GameTests {
 		Assert.Equal((0f, false), (Picture(title).color.a, Live(title)));
 		MainSet.StartFlag = 0;
 		title = Menu();
+		System.IO.StringWriter log = new();
+		System.Console.SetOut(log);
 		MonoBehaviour.Frame(148);
 		Assert.True(Live(title));
 		MonoBehaviour.Frame(25);
 		Assert.False(Live(title));
+		Assert.Equal("start", log.ToString().Trim());
 		title = Menu();
 		MonoBehaviour.Frame();
 		Assert.False(Live(title));
