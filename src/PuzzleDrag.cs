@@ -122,20 +122,16 @@ public class PuzzleDrag : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDr
 	/***** DRAG & DROP *****/
 	public void OnBeginDrag(PointerEventData eventData){
 		if(state == false && anime == 0){
-			{
-				int check = 0;
-				// GameSet.clicked holds the tag of the dragged piece, so only one piece at a time
-				// can be picked up.
-				if (Input.touchCount == 1 && GameSet.clicked == ""){
-					Debug.Log("test : onBeginDrag - android");
-					GameSet.GetInstance().SoundPlay(1);
-					anime = 1;
-					GameSet.clicked = tag;
-					// Drawn last so the dragged piece stays above the others.
-					transform.SetAsLastSibling();
-					check ++;
-					return;
-				}
+			// GameSet.clicked holds the tag of the dragged piece, so only one piece at a time
+			// can be picked up.
+			if (Input.touchCount == 1 && GameSet.clicked == ""){
+				Debug.Log("test : onBeginDrag - android");
+				GameSet.GetInstance().SoundPlay(1);
+				anime = 1;
+				GameSet.clicked = tag;
+				// Drawn last so the dragged piece stays above the others.
+				transform.SetAsLastSibling();
+				return;
 			}
 		}
 	}
