@@ -17,7 +17,7 @@ public class AniMotion : MonoBehaviour
 			start = true;
 			// Drag speed is scaled against a 1280-pixel-wide reference, so at 640 wide scale is
 			// 0.5 and rotation per pixel doubles.
-			scale = Screen.width/(float)1280;
+			scale = Screen.width/1280f;
 			GetComponent<AudioSource>().Play();
 		}
 		_Animation.CrossFade(motion);
